@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+using System.Threading;
+using System.Timers;
+using System.Diagnostics;
+
+namespace restart
+{
+    public partial class Form1 : Form
+    {
+        private System.Timers.Timer t1;
+        public Form1()
+        {
+            InitializeComponent();
+            t1 = new System.Timers.Timer(1000);
+        }
+        private int idot = 0;
+
+        private void Form1_Load(object sender,EventArgs e)
+        {
+            t1.Elapsed += new ElapsedEventHandler(t1_handler);
+            // Blocks the UI thread for three seconds while loading, before the form first appears.
+            Thread.Sleep(3000);
+        }
+
+        public void t1_handler(object sender, ElapsedEventArgs e)
+        {
+            // Closes the form as soon as any process named "ubrilaRio" is running.
+            Process[] p = Process.GetProcessesByName("ubrilaRio");
+            if (p.Length > 0) Close();
+            // Wraps the counter so the label cycles through zero to three dots.
+            if(idot==4)idot = 0;
+            switch (idot)
+            {
+                case 0: lab_Info.Text = "Relaunch Touch BIOS, please wait"; break;
+                case 1: lab_Info.Text = "Relaunch Touch BIOS, please wait."; break;
+                case 2: lab_Info.Text = "Relaunch Touch BIOS, please wait.."; break;
+                case 3: lab_Info.Text = "Relaunch Touch BIOS, please wait..."; break;
+                case 4: lab_Info.Text = "Relaunch Touch BIOS, please wait...."; break;
+            }
+            idot++;
+        }
+    }
+}
