@@ -19,15 +19,19 @@ namespace restart
         private void Form1_Load(object sender,EventArgs e)
         {
             t1.Elapsed += new ElapsedEventHandler(t1_handler);
+            // Elapsed is raised on the UI thread, where the label and Close may be used.
+            t1.SynchronizingObject = this;
             // Blocks the UI thread for three seconds while loading, before the form first appears.
             Thread.Sleep(3000);
+            t1.Start();
         }
 
         public void t1_handler(object sender, ElapsedEventArgs e)
         {
-            // Closes the form as soon as any process named "ubrilaRio" is running.
-            Process[] p = Process.GetProcessesByName("ubrilaRio");
-            if (p.Length > 0) Close();
+            // Closes the form as soon as a process named "brilaRio" is running, or the one Main
+            // started runs (Mono names every other Mono program "mono-sgen").
+            Process[] p = Process.GetProcessesByName("brilaRio");
+            if (p.Length > 0 || !Program.started.HasExited) { t1.Stop(); Close(); return; }
             // Wraps the counter so the label cycles through zero to three dots.
             if(idot==4)idot = 0;
             switch (idot)

@@ -10,6 +10,10 @@ namespace restart
         /// </summary>
         public static String CurrentPath;
         public static String exePath;
+        /// <summary>
+        /// The brilaRio process started by Main, which Form1 waits for.
+        /// </summary>
+        public static System.Diagnostics.Process started;
 
         /// <summary>
         /// 应用程序的主入口点。
@@ -29,12 +33,14 @@ namespace restart
             System.Threading.Thread.Sleep(2000);
             try
             {
-                System.Diagnostics.Process.Start(exePath);
+                started = System.Diagnostics.Process.Start(exePath);
             }catch(Exception ex)
             {
-                // The error text is shown under the title "restart.exe"; Main returns either way.
+                // The error text is shown under the title "restart.exe", and Main returns.
                 MessageBox.Show(ex.Message, "restart.exe");
+                return;
             }
+            Application.Run(new Form1());
         }
     }
 }
