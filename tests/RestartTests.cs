@@ -12,7 +12,7 @@ namespace Tests
         [Fact]
         public void StartsBrilaRioFromItsFolderAndEndsWhenItRuns()
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string bin = Run.Bin;
             string dir = Path.Combine(Path.GetTempPath(), "restart-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(bin, "restart.exe"), Path.Combine(dir, "restart.exe"));

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using System.IO;
 using System.IO.Pipes;
 using System.Threading;
 using System.Reflection;
@@ -349,7 +350,7 @@ namespace brilaRio
             // treated as AMD.
             if (tmp.Contains("intel"))
             {
-                cpuType = CPU_TYPE.INTEL;
+                cpuType = CPU_TYPE.Intel;
             }
             else
             {

@@ -765,6 +765,7 @@ namespace brilaRio
             panel1.Visible = false;
             this.Controls.Add(panel1);
             panel1.Controls.Add(customScrollbar1);
+            customScrollbar1.MouseMove += new MouseEventHandler(customScrollbar1_MouseMove);
             
             outerPanel1.BackColor = Color.FromArgb(0, Color.White);
             outerPanel1.Location = new Point(12, 12);

@@ -522,36 +522,6 @@ namespace brilaRio
 			this.ResumeLayout(false);
 		}
 
-		private System.Windows.Forms.PictureBox picbxTxt;
-		private System.Windows.Forms.PictureBox picbxDock;
-		private System.Windows.Forms.PictureBox picbxCma;
-		private System.Windows.Forms.PictureBox picbxSub;
-		private System.Windows.Forms.PictureBox picbxRtrn;
-		private System.Windows.Forms.PictureBox picbxPwr;
-		private CustomControls.CustomScrollbar customScrollbar1;
-		private System.Windows.Forms.PictureBox picbx_cirbtn4;
-		private System.Windows.Forms.PictureBox picbx_cirbtn3;
-		private System.Windows.Forms.PictureBox picbx_cirbtn2;
-		private System.Windows.Forms.PictureBox picbx_cirbtn1;
-		private CustomControls.CustomScrollbar customScrollbar2;
-		private System.Windows.Forms.Label lab_save;
-		private System.Windows.Forms.Label lab_Home;
-		private System.Windows.Forms.Label lab_Bookmark;
-		private System.Windows.Forms.Label lab_Snapshot;
-		private System.Windows.Forms.Label lab_MdyIcon;
-		private System.Windows.Forms.Label lab_PrePage;
-		private System.Windows.Forms.Label lab_Restart;
-		private System.Windows.Forms.Label lab_Ovrclk;
-		private System.Windows.Forms.Label lab_Btdisk;
-		private System.Windows.Forms.Label lab_Qukboost;
-		private System.Windows.Forms.Label lab_Pcstau;
-		private System.Windows.Forms.Label lab_atBios;
-		private System.Windows.Forms.Label lab_Inghw;
-		private System.Windows.Forms.Label lab_PwrMang;
-		private System.Windows.Forms.Label lab_LdDef;
-		private System.Windows.Forms.Label lab_SetSvPw;
-		private System.Windows.Forms.PictureBox picbx_cirbtn5;
-
         private delegate void PcHealthCback();
         private delegate void SftIconCback();
         private delegate void ShwCpuftCback();

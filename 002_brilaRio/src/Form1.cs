@@ -378,7 +378,6 @@ namespace brilaRio
 			// The filter sees messages of this thread's message loop in PreFilterMessage before
 			// they reach any control.
 			System.Windows.Forms.Application.AddMessageFilter(this);
-			this.FormClosed += Form1_FormClosed;
 
 		}
 	}

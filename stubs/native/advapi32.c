@@ -1,0 +1,75 @@
+/*
+ * Stand-in for advapi32.dll, the Windows security library, which this machine does not have.
+ * Mono loads it as libadvapi32.so for brilaRio's [DllImport("advapi32.dll")] calls.
+ *
+ * It grants nothing on this machine: it hands out a dummy token, gives the Windows LUID of a
+ * known privilege name and pretends to enable it. Each call is recorded as one line, e.g.
+ *   advapi32: LookupPrivilegeValue(host=(null), name=SeShutdownPrivilege) -> luid=19
+ * on stderr and appended to winapi.log in the current folder, and reports success.
+ */
+#include <stdarg.h>
+#include <stdint.h>
+#include <stdio.h>
+#include <string.h>
+#include <strings.h>
+
+static void record(const char *fmt, ...)
+{
+    char line[256];
+    va_list ap;
+    FILE *f;
+    va_start(ap, fmt);
+    vsnprintf(line, sizeof line, fmt, ap);
+    va_end(ap);
+    fprintf(stderr, "advapi32: %s\n", line);
+    if ((f = fopen("winapi.log", "a")) != NULL) {
+        fprintf(f, "advapi32: %s\n", line);
+        fclose(f);
+    }
+}
+
+/* Windows' fixed LUIDs of the privileges: the name at index i has LUID i. */
+static const char *const privileges[] = {
+    NULL, NULL, "SeCreateTokenPrivilege", "SeAssignPrimaryTokenPrivilege", "SeLockMemoryPrivilege",
+    "SeIncreaseQuotaPrivilege", "SeMachineAccountPrivilege", "SeTcbPrivilege", "SeSecurityPrivilege",
+    "SeTakeOwnershipPrivilege", "SeLoadDriverPrivilege", "SeSystemProfilePrivilege",
+    "SeSystemtimePrivilege", "SeProfileSingleProcessPrivilege", "SeIncreaseBasePriorityPrivilege",
+    "SeCreatePagefilePrivilege", "SeCreatePermanentPrivilege", "SeBackupPrivilege",
+    "SeRestorePrivilege", "SeShutdownPrivilege", "SeDebugPrivilege", "SeAuditPrivilege",
+    "SeSystemEnvironmentPrivilege", "SeChangeNotifyPrivilege", "SeRemoteShutdownPrivilege",
+};
+
+int OpenProcessToken(void *process, int access, void **token)
+{
+    if (token) *token = (void *)(intptr_t)0x7A0; /* dummy, non-null */
+    record("OpenProcessToken(process=%p, access=0x%x) -> token=%p", process, access,
+           token ? *token : NULL);
+    return 1;
+}
+
+int LookupPrivilegeValue(const char *host, const char *name, int64_t *luid)
+{
+    int64_t i, found = 0;
+    for (i = 2; name && i < (int64_t)(sizeof privileges / sizeof *privileges); i++)
+        if (strcasecmp(name, privileges[i]) == 0) found = i;
+    if (luid) *luid = found;
+    record("LookupPrivilegeValue(host=%s, name=%s) -> luid=%lld%s", host ? host : "(null)",
+           name ? name : "(null)", (long long)found, found ? "" : " (unknown, fails)");
+    return found != 0;
+}
+
+/* newState is TOKEN_PRIVILEGES with one entry, packed: int32 Count, int64 Luid, int32 Attr. */
+int AdjustTokenPrivileges(void *token, int disableAll, const void *newState, int len,
+                          void *prev, void *retLen)
+{
+    int32_t count = 0, attr = 0;
+    int64_t luid = 0;
+    if (newState) {
+        memcpy(&count, (const char *)newState, 4);
+        memcpy(&luid, (const char *)newState + 4, 8);
+        memcpy(&attr, (const char *)newState + 12, 4);
+    }
+    record("AdjustTokenPrivileges(token=%p, disableAll=%d, count=%d, luid=%lld, attr=0x%x, len=%d, prev=%p, retLen=%p)",
+           token, disableAll, count, (long long)luid, attr, len, prev, retLen);
+    return 1;
+}

@@ -1,0 +1,50 @@
+/*
+ * Stand-in for user32.dll, the Windows user-interface library, which this machine does not have.
+ * Mono loads it as libuser32.so for brilaRio's [DllImport("user32.dll")] calls.
+ *
+ * It never acts on this machine: it does not move or raise windows and never logs off, shuts
+ * down or reboots. Each call is recorded as one line, e.g.
+ *   user32: ExitWindowsEx(flags=0x2, reason=0x0)
+ * on stderr and appended to winapi.log in the current folder, and reports success.
+ */
+#include <stdarg.h>
+#include <stdio.h>
+
+static void record(const char *fmt, ...)
+{
+    char line[256];
+    va_list ap;
+    FILE *f;
+    va_start(ap, fmt);
+    vsnprintf(line, sizeof line, fmt, ap);
+    va_end(ap);
+    fprintf(stderr, "user32: %s\n", line);
+    if ((f = fopen("winapi.log", "a")) != NULL) {
+        fprintf(f, "user32: %s\n", line);
+        fclose(f);
+    }
+}
+
+int SendMessage(void *hWnd, int msg, int wParam, int lParam)
+{
+    record("SendMessage(hWnd=%p, msg=0x%x, wParam=0x%x, lParam=0x%x)", hWnd, msg, wParam, lParam);
+    return 0;
+}
+
+int ReleaseCapture(void)
+{
+    record("ReleaseCapture()");
+    return 1;
+}
+
+int ExitWindowsEx(int flags, int reason)
+{
+    record("ExitWindowsEx(flags=0x%x, reason=0x%x)", flags, reason);
+    return 1;
+}
+
+int SetForegroundWindow(void *hWnd)
+{
+    record("SetForegroundWindow(hWnd=%p)", hWnd);
+    return 1;
+}
