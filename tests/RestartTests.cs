@@ -26,9 +26,7 @@ namespace Tests
             finally
             {
                 if (!restart.HasExited) restart.Kill();
-                // Ends the stand-in, which runs in that folder.
-                Process.Start("bash", "-c 'for p in /proc/[0-9]*; do [ \"$(readlink $p/cwd)\" = \"" + dir
-                    + "\" ] && kill ${p#/proc/}; done'").WaitForExit();
+                Run.EndStandIns(dir);
             }
         }
     }

@@ -116,9 +116,15 @@ namespace Tests
                 f.Tag = "answered";
                 FieldInfo msg = f.GetType().GetField("msgbox_text", Any);
                 seen.Add(msg == null ? f.Text : f.Text + ": " + msg.GetValue(f));
-                DialogResult r = answer(f);
-                if (r != DialogResult.None)
-                    f.DialogResult = r;
+                // Answered after this tick, so that a dialog it opens gets its own tick.
+                f.BeginInvoke(new Action(delegate
+                {
+                    DialogResult r = answer(f);
+                    if (r != DialogResult.None)
+                        f.DialogResult = r;
+                    else if (f.DialogResult == DialogResult.None)
+                        f.Tag = null; // still open: answered again at a later tick
+                }));
             };
             timer.Start();
             try
@@ -131,6 +137,15 @@ namespace Tests
                 timer.Dispose();
             }
             return seen;
+        }
+
+        /// <summary>
+        /// Ends the stand-in programs started in folder dir.
+        /// </summary>
+        public static void EndStandIns(string dir)
+        {
+            Process.Start("bash", "-c 'for p in /proc/[0-9]*; do [ \"$(readlink $p/cwd)\" = \"" + dir
+                + "\" ] && [ ${p#/proc/} != $PPID ] && [ ${p#/proc/} != $$ ] && kill ${p#/proc/}; done'").WaitForExit();
         }
 
         /// <summary>

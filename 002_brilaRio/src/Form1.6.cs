@@ -341,11 +341,9 @@ namespace brilaRio
         private void picbx_cirbtn2_MouseClick(object sender, MouseEventArgs e)
         {
             MessageBox.Show(
-                GetMultiLangString("Home") + ": " + GetMultiLangString("Overclock") + ", " + GetMultiLangString("Boot Disk") + ", ...\n" +
-                "Click an icon to open its function; drag it to another place to move it.\n" +
-                GetMultiLangString("Previous Page") + ", " + GetMultiLangString("Bookmark") + ", " + GetMultiLangString("Snapshot") + ", " +
-                GetMultiLangString("Modify Icons") + ", " + GetMultiLangString("Save CMOS") + ", " + GetMultiLangString("Restart") + ":\n" +
-                "the buttons at the bottom; a value is changed by clicking it.",
+                "Click an icon to open its page or program; drag an icon to another place to move it.\n" +
+                "On a page, click a value to change it; " + GetMultiLangString("Save CMOS") + " keeps the changes.\n" +
+                GetMultiLangString("Bookmark") + " opens the page shown at the next start.",
                 GetMultiLangString("Help"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 

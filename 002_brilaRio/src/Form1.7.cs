@@ -156,7 +156,7 @@ namespace brilaRio
             PageNum = num;
             idx0 = frameId;
             innerPanel.SuspendLayout();
-            foreach (Control c in new List<Control>(innerPanel.Controls.Count > 0 ? ToList(innerPanel.Controls) : new List<Control>()))
+            foreach (Control c in ToList(innerPanel.Controls))
             {
                 innerPanel.Controls.Remove(c);
                 if (!c.Name.StartsWith("val_"))
@@ -255,25 +255,35 @@ namespace brilaRio
         }
 
         /// <summary>
-        /// The label that shows a reading: the val_ label of its INFO code, or a new one.
+        /// The val_ label that shows a reading of an INFO code, or null.
+        /// </summary>
+        private Label ValLabel(int info)
+        {
+            switch (info)
+            {
+                case (int)INFO.BCLK: return val_BCLK;
+                case (int)INFO.CpuFreq: return val_CpuFreq;
+                case (int)INFO.rt_DramF: return val_MemFreq;
+                case (int)INFO.CpuTemp: return val_CpuT;
+                case (int)INFO.Vcore: return val_Vcore;
+                case (int)INFO.DramV: return val_dramV;
+                case (int)INFO.SysTemp: return val_CurSysT;
+                case (int)INFO.CpuFan: return val_CurCpuF;
+                case (int)INFO.PwrFan: return val_CurPwrF;
+                case (int)INFO.SysFan1: return val_CurSysF1;
+                case (int)INFO.SysFan2: return val_CurSysF2;
+                case (int)INFO.SysFan3: return val_CurSysF3;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The label that shows a reading item: the val_ label of its INFO code, or a new one.
         /// </summary>
         private Label GetValLabel(ITEMTABLE itm)
         {
-            switch (itm.Link)
-            {
-                case (ushort)INFO.BCLK: return val_BCLK;
-                case (ushort)INFO.CpuFreq: return val_CpuFreq;
-                case (ushort)INFO.rt_DramF: return val_MemFreq;
-                case (ushort)INFO.CpuTemp: return val_CpuT;
-                case (ushort)INFO.Vcore: return val_Vcore;
-                case (ushort)INFO.DramV: return val_dramV;
-                case (ushort)INFO.SysTemp: return val_CurSysT;
-                case (ushort)INFO.CpuFan: return val_CurCpuF;
-                case (ushort)INFO.PwrFan: return val_CurPwrF;
-                case (ushort)INFO.SysFan1: return val_CurSysF1;
-                case (ushort)INFO.SysFan2: return val_CurSysF2;
-                case (ushort)INFO.SysFan3: return val_CurSysF3;
-            }
+            if (ValLabel(itm.Link) != null)
+                return ValLabel(itm.Link);
             if (itm.Desc.ToLower() == "total memory size")
                 return val_TotMemSize;
             Label lab = NewRowLabel("", Point.Empty, 200);
@@ -343,8 +353,10 @@ namespace brilaRio
                 string[] choices = aryItm[i].Choices.Split('|');
                 for (int c = 0; c < choices.Length; c++)
                     choices[c] = GetMultiLangString(choices[c]);
-                ChoiceMenu menu = new ChoiceMenu(choices, aryItm[i].Value, delegate (int sel) { SetItemValue(i, sel, lab); });
-                menu.Show(lab, new Point(0, lab.Height));
+                if (lab.ContextMenuStrip != null)
+                    lab.ContextMenuStrip.Dispose();
+                lab.ContextMenuStrip = new ChoiceMenu(choices, aryItm[i].Value, delegate (int sel) { SetItemValue(i, sel, lab); });
+                lab.ContextMenuStrip.Show(lab, new Point(0, lab.Height));
                 return;
             }
             NumericUpDown nud = new NumericUpDown();
@@ -489,8 +501,6 @@ namespace brilaRio
         /// </summary>
         private void picbxDock_Click(object sender, EventArgs e)
         {
-            if (PageNum == -1)
-                return;
             if (bDock && PageNum == Program.GetPrivateProfileInt("Panel_0", "PinPage", -1, Program.inifile))
             {
                 bDock = false;
@@ -624,13 +634,10 @@ namespace brilaRio
 
         private void ShwPcHealth()
         {
-            for (int i = 0; i < LstR7S.Count; i++)
+            foreach (R7STAU r7s in LstR7S)
             {
-                ITEMTABLE itm = new ITEMTABLE();
-                itm.Link = (ushort)LstR7S[i].Info;
-                itm.Desc = "";
-                Label lab = GetValLabel(itm);
-                lab.Text = LstR7S[i].Text;
+                if (ValLabel(r7s.Info) != null)
+                    ValLabel(r7s.Info).Text = r7s.Text;
             }
         }
 

@@ -12,12 +12,17 @@ namespace brilaRio
     {
         /// <summary>
         /// Saves the window's area of the screen to filename in the given format. The window is
-        /// painted first, so that nothing a closed dialog left behind is saved.
+        /// painted again first, so that nothing a closed dialog left on the screen is saved.
         /// </summary>
         public void CaptureWindowToFile(IntPtr handle, string filename, ImageFormat format)
         {
             Control window = Control.FromHandle(handle);
-            window.Refresh();
+            window.Invalidate(true);
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(15);
+            }
             Rectangle r = window.RectangleToScreen(window.ClientRectangle);
             using (Bitmap bmp = new Bitmap(r.Width, r.Height))
             {
