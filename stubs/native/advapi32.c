@@ -7,26 +7,11 @@
  *   advapi32: LookupPrivilegeValue(host=(null), name=SeShutdownPrivilege) -> luid=19
  * on stderr and appended to winapi.log in the current folder, and reports success.
  */
-#include <stdarg.h>
 #include <stdint.h>
-#include <stdio.h>
+#define RECORD_LIB "advapi32"
+#include "winapi_log.h"
 #include <string.h>
 #include <strings.h>
-
-static void record(const char *fmt, ...)
-{
-    char line[256];
-    va_list ap;
-    FILE *f;
-    va_start(ap, fmt);
-    vsnprintf(line, sizeof line, fmt, ap);
-    va_end(ap);
-    fprintf(stderr, "advapi32: %s\n", line);
-    if ((f = fopen("winapi.log", "a")) != NULL) {
-        fprintf(f, "advapi32: %s\n", line);
-        fclose(f);
-    }
-}
 
 /* Windows' fixed LUIDs of the privileges: the name at index i has LUID i. */
 static const char *const privileges[] = {

@@ -7,23 +7,8 @@
  *   user32: ExitWindowsEx(flags=0x2, reason=0x0)
  * on stderr and appended to winapi.log in the current folder, and reports success.
  */
-#include <stdarg.h>
-#include <stdio.h>
-
-static void record(const char *fmt, ...)
-{
-    char line[256];
-    va_list ap;
-    FILE *f;
-    va_start(ap, fmt);
-    vsnprintf(line, sizeof line, fmt, ap);
-    va_end(ap);
-    fprintf(stderr, "user32: %s\n", line);
-    if ((f = fopen("winapi.log", "a")) != NULL) {
-        fprintf(f, "user32: %s\n", line);
-        fclose(f);
-    }
-}
+#define RECORD_LIB "user32"
+#include "winapi_log.h"
 
 int SendMessage(void *hWnd, int msg, int wParam, int lParam)
 {
