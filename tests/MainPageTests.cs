@@ -37,7 +37,9 @@ namespace Tests
             Run.Call(f, "p0picbx_MouseMove", p, e);
             Run.Pump(300);
             Run.Call(f, "p0picbx_MouseUp", p, e);
-            Run.Pump(500);
+            // Until the shifted icons have arrived (t4, t5).
+            for (int i = 0; i < 30 && (((System.Timers.Timer)Run.Get(f, "t4")).Enabled || ((System.Timers.Timer)Run.Get(f, "t5")).Enabled); i++)
+                Run.Pump(100);
         }
 
         [Fact]
