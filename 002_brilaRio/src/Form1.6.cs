@@ -131,7 +131,6 @@ namespace brilaRio
             LstNdSftBtn.RemoveAll(m => m.BtnNum == btn);
             MOVEINFO mv = new MOVEINFO();
             mv.BtnNum = btn;
-            mv.From = LstPicbx[btn].Location;
             mv.To = aryPnt[toSlot];
             LstNdSftBtn.Add(mv);
             t4.Start();

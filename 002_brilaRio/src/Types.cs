@@ -73,12 +73,11 @@ namespace brilaRio
     enum ITEM_TYPE : ushort { Choice = 0, Number = 1, SubPage = 2, Reading = 3 }
 
     /// <summary>
-    /// One icon moving from one point of the main page to another.
+    /// One icon moving to a point of the main page.
     /// </summary>
     public struct MOVEINFO
     {
         public int BtnNum;
-        public Point From;
         public Point To;
     }
 
