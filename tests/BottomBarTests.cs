@@ -30,14 +30,21 @@ namespace Tests
             f.Close();
         }
 
-        // Snapshot: the window's capture decodes as a JPEG of its size.
+        // Snapshot: the file named in the save dialog gets the window's capture, a JPEG of its size.
         [Fact]
         public void SnapshotSavesTheWindowAsJpeg()
         {
             string dir = Run.Folder();
             Form1 f = Run.Start();
             string jpg = Path.Combine(dir, "shot.jpg");
-            new ScreenCapture().CaptureWindowToFile(f.Handle, jpg, ImageFormat.Jpeg);
+            var seen = Run.Dialogs(() => Run.Call(f, "picbxCma_Click", null, EventArgs.Empty), d =>
+            {
+                // Mono's dialog: the file name box is its only editable combo box.
+                d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = jpg;
+                d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                return DialogResult.None;
+            });
+            Assert.Equal(new[] { "Save screenshot to..." }, seen);
             using (Image img = Image.FromFile(jpg))
             {
                 Assert.Equal(ImageFormat.Jpeg, img.RawFormat);
@@ -59,7 +66,8 @@ namespace Tests
             Assert.Equal(new[] { "Restart" }, seen);
             string[] log = File.ReadAllLines("winapi.log");
             Assert.Contains("name=SeShutdownPrivilege", log[1]);
-            Assert.Contains("luid=19, attr=0x2", log[2]);
+            string luid = log[1].Substring(log[1].IndexOf("luid="));
+            Assert.Contains(luid + ", attr=0x2", log[2]);
             Assert.Equal("user32: ExitWindowsEx(flags=0x2, reason=0x0)", log[3]);
             Assert.False(f.IsDisposed);
             f.Close();

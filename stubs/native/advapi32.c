@@ -2,27 +2,15 @@
  * Stand-in for advapi32.dll, the Windows security library, which this machine does not have.
  * Mono loads it as libadvapi32.so for brilaRio's [DllImport("advapi32.dll")] calls.
  *
- * It grants nothing on this machine: it hands out a dummy token, gives the Windows LUID of a
- * known privilege name and pretends to enable it. Each call is recorded as one line, e.g.
- *   advapi32: LookupPrivilegeValue(host=(null), name=SeShutdownPrivilege) -> luid=19
+ * It grants nothing on this machine: it hands out a dummy token, gives a LUID for the privilege
+ * name asked and pretends to enable it. Each call is recorded as one line, e.g.
+ *   advapi32: LookupPrivilegeValue(host=(null), name=SeShutdownPrivilege) -> luid=123
  * on stderr and appended to winapi.log in the current folder, and reports success.
  */
 #include <stdint.h>
 #define RECORD_LIB "advapi32"
 #include "winapi_log.h"
 #include <string.h>
-#include <strings.h>
-
-/* Windows' fixed LUIDs of the privileges: the name at index i has LUID i. */
-static const char *const privileges[] = {
-    NULL, NULL, "SeCreateTokenPrivilege", "SeAssignPrimaryTokenPrivilege", "SeLockMemoryPrivilege",
-    "SeIncreaseQuotaPrivilege", "SeMachineAccountPrivilege", "SeTcbPrivilege", "SeSecurityPrivilege",
-    "SeTakeOwnershipPrivilege", "SeLoadDriverPrivilege", "SeSystemProfilePrivilege",
-    "SeSystemtimePrivilege", "SeProfileSingleProcessPrivilege", "SeIncreaseBasePriorityPrivilege",
-    "SeCreatePagefilePrivilege", "SeCreatePermanentPrivilege", "SeBackupPrivilege",
-    "SeRestorePrivilege", "SeShutdownPrivilege", "SeDebugPrivilege", "SeAuditPrivilege",
-    "SeSystemEnvironmentPrivilege", "SeChangeNotifyPrivilege", "SeRemoteShutdownPrivilege",
-};
 
 int OpenProcessToken(void *process, int access, void **token)
 {
@@ -32,15 +20,15 @@ int OpenProcessToken(void *process, int access, void **token)
     return 1;
 }
 
+/* The LUID given for a name is worked out from its letters, so one name always gets the same. */
 int LookupPrivilegeValue(const char *host, const char *name, int64_t *luid)
 {
-    int64_t i, found = 0;
-    for (i = 2; name && i < (int64_t)(sizeof privileges / sizeof *privileges); i++)
-        if (strcasecmp(name, privileges[i]) == 0) found = i;
-    if (luid) *luid = found;
-    record("LookupPrivilegeValue(host=%s, name=%s) -> luid=%lld%s", host ? host : "(null)",
-           name ? name : "(null)", (long long)found, found ? "" : " (unknown, fails)");
-    return found != 0;
+    int64_t v = 0;
+    for (const char *c = name ? name : ""; *c; c++) v = (v * 31 + (unsigned char)*c) & 0x7FFFFFFF;
+    if (luid) *luid = v;
+    record("LookupPrivilegeValue(host=%s, name=%s) -> luid=%lld", host ? host : "(null)",
+           name ? name : "(null)", (long long)v);
+    return 1;
 }
 
 /* newState is TOKEN_PRIVILEGES with one entry, packed: int32 Count, int64 Luid, int32 Attr. */

@@ -50,7 +50,7 @@ enum INFO {
 };
 enum MEMINFO { DD_MEMVER_GET = 0, DD_GETCORENUM = 1 };
 enum SPDINFO { DD_GET_SPDVER = 0, DD_GET_DIMMNUM = 1, DD_GET_DIMMSIZE = 2, DD_GET_SLOTNUM = 57 };
-enum USER_TYPE { SYS = 0, USER = 1 };
+enum USER_TYPE { SYS = 0 };
 
 #define DATFILE "biosdev.dat"
 #define BUFLEN 256 /* the buffers of pfGBFunc and pfSPDFunc */
@@ -68,7 +68,6 @@ static const char *const info_fmt[INFO_COUNT] = {
     [CpuFan] = "%.0f RPM", [PwrFan] = "%.0f RPM", [SysFan1] = "%.0f RPM",
     [SysFan2] = "%.0f RPM", [SysFan3] = "%.0f RPM",
 };
-static const char *const user_names[] = { "SYS", "USER" };
 enum { R_READING, R_GBFUNC, R_SPD, R_DIMM, R_COUNT };
 static const char *const rec_names[R_COUNT] = { "reading", "gbfunc", "spd", "dimm" };
 enum { L_RAW, L_ITEM, L_PASSWORD };
@@ -84,7 +83,7 @@ static int32_t saved[MAXITEMS];             /* the values the file holds */
 static int nitems;
 static struct rec { int kind; long code; char *text; } recs[MAXRECS]; /* reading, gbfunc, ... */
 static int nrecs;
-static unsigned char pw[2][PWLEN + 1];      /* by USER_TYPE; "" is no password */
+static unsigned char pw[PWLEN + 1];         /* the SYS password; "" is no password */
 
 /* Copies src into dst of size bytes, NUL-terminated, cut at a UTF-8 character boundary. */
 static void copy(char *dst, const char *src, size_t size)
@@ -135,25 +134,25 @@ static int choice_count(const ITEMTABLE *it)
 }
 
 /* The password text of the file: \xHH stands for one byte. */
-static void set_pw_text(int u, const char *s)
+static void set_pw_text(const char *s)
 {
     int n = 0;
-    memset(pw[u], 0, sizeof pw[u]);
+    memset(pw, 0, sizeof pw);
     while (*s && n < PWLEN) {
         if (s[0] == '\\' && s[1] == 'x' && isxdigit((unsigned char)s[2]) &&
             isxdigit((unsigned char)s[3])) {
             char h[3] = { s[2], s[3], 0 };
-            pw[u][n++] = (unsigned char)strtol(h, NULL, 16);
+            pw[n++] = (unsigned char)strtol(h, NULL, 16);
             s += 4;
-        } else pw[u][n++] = (unsigned char)*s++;
+        } else pw[n++] = (unsigned char)*s++;
     }
 }
 
-static void put_pw(FILE *fp, int u)
+static void put_pw(FILE *fp)
 {
-    if (!pw[u][0]) return;
-    fprintf(fp, "password\t%s\t", user_names[u]);
-    for (const unsigned char *c = pw[u]; *c; c++)
+    if (!pw[0]) return;
+    fputs("password\tSYS\t", fp);
+    for (const unsigned char *c = pw; *c; c++)
         if (*c < 0x20 || *c == 0x7F || *c == '\\') fprintf(fp, "\\x%02X", *c);
         else fputc(*c, fp);
     fputc('\n', fp);
@@ -196,9 +195,9 @@ static int add_line(const char *s, int no)
             copy(it->Desc, f[9], sizeof it->Desc);
             copy(it->Choices, n > 10 ? f[10] : "", sizeof it->Choices);
             kind = L_ITEM, idx = nitems++;
-        } else if (!strcmp(f[0], "password") && n >= 3 && (k = find_name(user_names, 2, f[1])) >= 0) {
-            set_pw_text(k, f[2]);
-            kind = L_PASSWORD, idx = k;
+        } else if (!strcmp(f[0], "password") && n >= 3 && !strcmp(f[1], "SYS")) {
+            set_pw_text(f[2]);
+            kind = L_PASSWORD;
         } else if ((k = find_name(rec_names, R_COUNT, f[0])) >= 0 && n >= 3 && nrecs < MAXRECS) {
             if (!(recs[nrecs].text = strdup(f[2]))) { free(c); return 0; }
             recs[nrecs].kind = k;
@@ -245,7 +244,7 @@ static int load(void)
 static int write_file(int current)
 {
     FILE *fp;
-    int done[2] = { 0, 0 }, ok;
+    int done = 0, ok;
     if (!loaded || !(fp = fopen(DATFILE ".tmp", "w"))) return 0;
     for (int i = 0; i < nlines; i++) {
         const struct line *l = &lines[i];
@@ -256,11 +255,10 @@ static int write_file(int current)
             fprintf(fp, "%.*s%d%s\n", (int)(a - l->text), l->text,
                     (int)(current ? items[l->idx].Value : saved[l->idx]), b);
         } else if (l->kind == L_PASSWORD) {
-            if (!done[l->idx]++) put_pw(fp, l->idx);
+            if (!done++) put_pw(fp);
         } else fprintf(fp, "%s\n", l->text);
     }
-    for (int u = SYS; u <= USER; u++)
-        if (!done[u]) put_pw(fp, u);
+    if (!done) put_pw(fp);
     ok = !ferror(fp);
     ok = fclose(fp) == 0 && ok && rename(DATFILE ".tmp", DATFILE) == 0;
     if (!ok) remove(DATFILE ".tmp");
@@ -339,9 +337,9 @@ int pfGetPassword(int user, unsigned char *buf)
     int r;
     if (!buf) return 0;
     memset(buf, 0, PWLEN);
-    if (user != SYS && user != USER) return 0;
+    if (user != SYS) return 0;
     enter();
-    memcpy(buf, pw[user], PWLEN), r = pw[user][0] != 0, leave();
+    memcpy(buf, pw, PWLEN), r = pw[0] != 0, leave();
     return r;
 }
 
@@ -350,10 +348,10 @@ int pfGetPassword(int user, unsigned char *buf)
 int pfSetPassword(int user, const unsigned char *buf)
 {
     int r;
-    if (!buf || (user != SYS && user != USER)) return 0;
+    if (!buf || user != SYS) return 0;
     enter();
-    memset(pw[user], 0, sizeof pw[user]);
-    for (int k = 0; k < PWLEN && buf[k]; k++) pw[user][k] = buf[k];
+    memset(pw, 0, sizeof pw);
+    for (int k = 0; k < PWLEN && buf[k]; k++) pw[k] = buf[k];
     r = write_file(0), leave();
     return r;
 }
@@ -362,7 +360,7 @@ int pfSetPassword(int user, const unsigned char *buf)
 int GetPwStatus(void)
 {
     int r;
-    enter(), r = pw[SYS][0] != 0, leave();
+    enter(), r = pw[0] != 0, leave();
     return r;
 }
 

@@ -4,14 +4,12 @@
  * a dllmap of kernel32.dll to it (e.g. in brilaRio.exe.config), as Mono's own config otherwise
  * sends every kernel32.dll import to "__Internal".
  *
- * It does the real ini-file work with the Windows semantics brilaRio relies on:
- *   GetPrivateProfileString / GetPrivateProfileInt read a key of a [section] of the file;
- *   WritePrivateProfileString creates, replaces or deletes a key or a whole section.
- * Section and key names match case-insensitively; whitespace around names and values is
- * ignored; one pair of double quotes around a value is removed when reading; lines starting
- * with ';' are comments. Lines may end in "\r\n" or "\n"; lines written use the file's own
- * line ends ("\r\n", as on Windows, for a new file). Strings are UTF-8, as Mono passes them.
- * GetCurrentProcess returns the pseudo handle (HANDLE)-1, as on Windows.
+ * It does the ini-file work brilaRio needs: GetPrivateProfileString / GetPrivateProfileInt read
+ * a key of a [section] of the file; WritePrivateProfileString replaces the value of a key or adds
+ * the key (in a new section at the end if need be). Names match case-insensitively; whitespace
+ * around names and values is ignored; lines starting with ';' are comments. Lines written use
+ * the file's own line ends ("\r\n" for a new file). GetCurrentProcess returns the pseudo
+ * handle (HANDLE)-1, as on Windows.
  */
 #include <errno.h>
 #include <stdint.h>
@@ -21,7 +19,7 @@
 #include <strings.h>
 
 typedef struct {
-    long sec_start, sec_end; /* start of the section's header line, start of the next header (or EOF); sec_start -1: none */
+    long sec_start;          /* start of the section's header line; -1: none */
     long ins_at;             /* end of the section's last non-blank line: where a new key goes */
     long key_start, name_end, key_end; /* the key's line start, end of its name, end of the line; key_start -1: none */
     long val_start, val_end; /* the key's value, trimmed */
@@ -43,10 +41,10 @@ static int same(const char *b, long s, long e, const char *name)
     return e - s == ne - ns && strncasecmp(b + s, name + ns, (size_t)(e - s)) == 0;
 }
 
-/* Finds the first [section] of the text and, when key is given, its first line "key=...". */
+/* Finds the first [section] of the text and its first line "key=...". */
 static void scan(const char *b, long n, const char *section, const char *key, Hit *h)
 {
-    long p = (n >= 3 && memcmp(b, "\xEF\xBB\xBF", 3) == 0) ? 3 : 0; /* skip a UTF-8 BOM */
+    long p = 0;
     int in = 0;
     h->sec_start = h->key_start = -1;
     while (p < n) {
@@ -55,16 +53,16 @@ static void scan(const char *b, long n, const char *section, const char *key, Hi
         p = e < n ? e + 1 : n;
         trim(b, &s, &e);
         if (s < e && b[s] == '[') {
-            if (in) { h->sec_end = ls; return; }
+            if (in) return;
             for (q = ++s; q < e && b[q] != ']'; q++) ;
             e = q;
             trim(b, &s, &e);
-            if (same(b, s, e, section)) { in = 1; h->sec_start = ls; h->sec_end = n; h->ins_at = p; }
+            if (same(b, s, e, section)) { in = 1; h->sec_start = ls; h->ins_at = p; }
             continue;
         }
         if (!in || s == e) continue;
         h->ins_at = p;
-        if (!key || h->key_start >= 0 || b[s] == ';') continue;
+        if (h->key_start >= 0 || b[s] == ';') continue;
         for (q = s; q < e && b[q] != '='; q++) ;
         if (q == e) continue;
         h->val_start = q + 1; h->val_end = e;
@@ -103,10 +101,7 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     src = def; ve = (long)strlen(def);
     if (section && key && file && (b = load(file, &n)) != NULL) {
         scan(b, n, section, key, &h);
-        if (h.key_start >= 0) {
-            src = b; vs = h.val_start; ve = h.val_end;
-            if (ve - vs >= 2 && b[vs] == '"' && b[ve - 1] == '"') { vs++; ve--; }
-        }
+        if (h.key_start >= 0) { src = b; vs = h.val_start; ve = h.val_end; }
     }
     if (ve - vs > size - 1) ve = vs + size - 1;
     memcpy(buf, src + vs, (size_t)(ve - vs));
@@ -129,40 +124,29 @@ unsigned int GetPrivateProfileInt(const char *section, const char *key, int def,
 
 int WritePrivateProfileString(const char *section, const char *key, const char *value, const char *file)
 {
-    long n = 0, cut = 0, resume = 0; /* the text written is b[0..cut) + new text + b[resume..n) */
+    long n = 0, cut, resume; /* the text written is b[0..cut) + new text + b[resume..n) */
     char *b, *nl;
     const char *eol;
     FILE *f;
     Hit h;
     int ok;
-    if (!section || !file) return 0;
+    if (!section || !key || !value || !file) return 0;
     b = load(file, &n);
     if (!b && errno != ENOENT) return 0;
-    if (!b && (!key || !value)) return 1; /* nothing to delete */
     if (!b) { b = calloc(1, 1); if (!b) return 0; }
     nl = strchr(b, '\n');
     eol = (nl && (nl == b || nl[-1] != '\r')) ? "\n" : "\r\n"; /* keep the file's line ends */
     scan(b, n, section, key, &h);
-    if (!key) {                                    /* delete the section */
-        if (h.sec_start < 0) { free(b); return 1; }
-        cut = h.sec_start; resume = h.sec_end;
-    } else if (h.key_start >= 0) {                 /* replace or delete the key's line */
-        cut = value ? h.name_end : h.key_start; resume = h.key_end;
-    } else if (!value) {                           /* no such key to delete */
-        free(b); return 1;
-    } else {                                       /* a new key, in a new section at the end if need be */
-        cut = resume = h.sec_start >= 0 ? h.ins_at : n;
-    }
+    if (h.key_start >= 0) { cut = h.name_end; resume = h.key_end; } /* replace the key's value */
+    else cut = resume = h.sec_start >= 0 ? h.ins_at : n; /* a new key, in a new section at the end if need be */
     f = fopen(file, "wb");
     if (!f) { free(b); return 0; }
     fwrite(b, 1, (size_t)cut, f);
-    if (key && value) {
-        if (h.key_start >= 0) fprintf(f, "=%s%s", value, eol);
-        else {
-            if (cut > 0 && b[cut - 1] != '\n') fputs(eol, f);
-            if (h.sec_start < 0) fprintf(f, "[%s]%s", section, eol);
-            fprintf(f, "%s=%s%s", key, value, eol);
-        }
+    if (h.key_start >= 0) fprintf(f, "=%s%s", value, eol);
+    else {
+        if (cut > 0 && b[cut - 1] != '\n') fputs(eol, f);
+        if (h.sec_start < 0) fprintf(f, "[%s]%s", section, eol);
+        fprintf(f, "%s=%s%s", key, value, eol);
     }
     fwrite(b + resume, 1, (size_t)(n - resume), f);
     ok = !ferror(f);

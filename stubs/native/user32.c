@@ -27,9 +27,3 @@ int ExitWindowsEx(int flags, int reason)
     record("ExitWindowsEx(flags=0x%x, reason=0x%x)", flags, reason);
     return 1;
 }
-
-int SetForegroundWindow(void *hWnd)
-{
-    record("SetForegroundWindow(hWnd=%p)", hWnd);
-    return 1;
-}

@@ -62,8 +62,6 @@ namespace brilaRio.XML
     [XmlRoot("UI")]
     public class UI_Table
     {
-        [XmlAttribute("lang")]
-        public string Lang;
         [XmlElement("Str")]
         public List<UI_Str> Strs = new List<UI_Str>();
     }
