@@ -94,9 +94,7 @@ namespace Tests
             Assert.Equal("ger", Run.Ini("LangID", "ID"));
             Assert.True((bool)Run.Static("bChangLang"));
             Assert.True(f.IsDisposed);
-            for (int i = 0; i < 50 && !File.Exists("launched.log"); i++)
-                Run.Pump(100);
-            Assert.Contains("restart.exe started", File.ReadAllText("launched.log"));
+            Assert.Contains("restart.exe started", Run.Launched());
             Run.EndStandIns(dir);
         }
 
@@ -116,9 +114,7 @@ namespace Tests
             Assert.True(f.IsDisposed);
             Assert.False(((System.Timers.Timer)Run.Get(f, "t1")).Enabled);
             Assert.Equal("0", Run.Ini("Timer", "Run"));
-            for (int i = 0; i < 50 && !File.Exists("launched.log"); i++)
-                Run.Pump(100);
-            Assert.Contains("UpdExe.exe started", File.ReadAllText("launched.log"));
+            Assert.Contains("UpdExe.exe started", Run.Launched());
             Run.EndStandIns(dir);
         }
 

@@ -89,9 +89,7 @@ namespace Tests
             Form1 f = Run.Start();
             Click(f, 2);
             var seen = Run.Dialogs(() => Click(f, 4), d => DialogResult.OK);
-            for (int i = 0; i < 50 && !File.Exists("launched.log"); i++)
-                Run.Pump(100);
-            Assert.Contains("GSQB.exe started", File.ReadAllText("launched.log"));
+            Assert.Contains("GSQB.exe started", Run.Launched());
             Assert.Contains(": Cannot find the specified file", seen);
             f.Close();
             Run.EndStandIns(dir);

@@ -58,6 +58,16 @@ namespace Tests
             } while (sw.ElapsedMilliseconds < ms);
         }
 
+        /// <summary>
+        /// What the stand-in programs started in the current folder recorded, once one has.
+        /// </summary>
+        public static string Launched()
+        {
+            for (int i = 0; i < 50 && !File.Exists("launched.log"); i++)
+                Pump(100);
+            return File.ReadAllText("launched.log");
+        }
+
         public static object Get(object o, string name)
         {
             return o.GetType().GetField(name, Any).GetValue(o);

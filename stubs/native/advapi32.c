@@ -4,7 +4,7 @@
  *
  * It grants nothing on this machine: it hands out a dummy token, gives a LUID for the privilege
  * name asked and pretends to enable it. Each call is recorded as one line, e.g.
- *   advapi32: LookupPrivilegeValue(host=(null), name=SeShutdownPrivilege) -> luid=123
+ *   advapi32: LookupPrivilegeValue(host=(null), name=SeShutdownPrivilege) -> luid=946337961
  * on stderr and appended to winapi.log in the current folder, and reports success.
  */
 #include <stdint.h>
