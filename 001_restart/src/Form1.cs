@@ -31,6 +31,7 @@ namespace restart
             // Closes the form as soon as a process named "brilaRio" is running, or the one Main
             // started runs (Mono names every other Mono program "mono-sgen").
             Process[] p = Process.GetProcessesByName("brilaRio");
+            foreach (Process q in p) q.Dispose();
             if (p.Length > 0 || !Program.started.HasExited) { t1.Stop(); Close(); return; }
             // Wraps the counter so the label cycles through zero to three dots.
             if(idot==4)idot = 0;
