@@ -35,8 +35,8 @@ namespace Tests
             }
         }
 
-        // Without its data file the device does not initialize: the error shows and the window
-        // closes.
+        // Without its data file the device does not initialize: the error shows, the window
+        // closes and the start goes no further (no icons placed).
         [Fact]
         public void FailingInitLibShowsTheErrorAndCloses()
         {
@@ -46,6 +46,7 @@ namespace Tests
             Assert.Contains("Error: Initialization fails, your motherboard may not support this software.", seen);
             Run.Pump(200);
             Assert.True(f.IsDisposed || !f.Visible);
+            Assert.DoesNotContain(true, (bool[])Run.Static("aryBtnUsed"));
         }
 
         // The ini's language picks the string table: German labels with ID=ger.

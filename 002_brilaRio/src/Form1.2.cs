@@ -208,11 +208,11 @@ namespace brilaRio
             val_rtDramF.Text = DefRtlDramF = call_sean_func((int)INFO.rt_DramF);
 
             // Splitting on every character that is not a digit or '.' and joining the pieces keeps
-            // only the number, e.g. "1600 MHz" becomes "1600"; double.Parse throws if nothing
-            // numeric remains.
+            // only the number, e.g. "1600 MHz" becomes "1600", read with '.' as the decimal point
+            // whatever the culture; aa stays 0 if nothing numeric remains.
             string ss = string.Join(null, Regex.Split(DefRtlDramF, "[^.\\d]"));
             double aa = 0;
-            aa = double.Parse(ss);
+            double.TryParse(ss, NumberStyles.Float, CultureInfo.InvariantCulture, out aa);
             // With a reading of 1600 and an iBCLK of 100, memMultipler is 16.
             memMultipler = aa / iBCLK;
 
@@ -361,6 +361,7 @@ namespace brilaRio
                 MessageBox.Show("Initialization fails, your motherboard may not support this software.", "Error",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
 
             // The stored password is at most 8 bytes. Reading stops at the first zero byte, and
@@ -451,11 +452,11 @@ namespace brilaRio
                 // Any primary language not listed, and any Chinese LCID other than the five
                 // checked here, falls back to "eng".
                 default:
-                    if (lid == 0x0804)
+                    if (lid == 0x0804 || lid == 0x1004)
                     {
                         return "chs";
                     }
-                    else if (lid == 0x0404 || lid == 0x0c04 || lid == 0x1004 || lid == 0x1404)
+                    else if (lid == 0x0404 || lid == 0x0c04 || lid == 0x1404)
                     {
                         return "cht";
                     }
@@ -522,20 +523,20 @@ namespace brilaRio
                     byte[] bufBytes;
                     int len;
                     byte[] bytes = new byte[BUFFER_SIZE];
-                    // A message longer than BUFFER_SIZE arrives over several reads, and each read
-                    // is answered with "OK" plus a terminating zero byte.
+                    MemoryStream msg = new MemoryStream();
+                    // A message longer than BUFFER_SIZE arrives over several reads, which are
+                    // joined, and each read is answered with "OK" plus a terminating zero byte.
                     do
                     {
-                        int bytesRead = BUFFER_SIZE;
-                        pipeServer.Read(bytes, 0, bytesRead);
-                        // The whole BUFFER_SIZE buffer is decoded, so trailing zero bytes are
-                        // trimmed from the text.
-                        cpuInfo = Encoding.UTF8.GetString(bytes).TrimEnd(new char[] { '\0' });
+                        int bytesRead = pipeServer.Read(bytes, 0, BUFFER_SIZE);
+                        msg.Write(bytes, 0, bytesRead);
                         strmsg = "OK"+'\0';
                         bufBytes = Encoding.UTF8.GetBytes(strmsg);
                         len = bufBytes.Length;
                         pipeServer.Write(bufBytes, 0, len);
                     } while (pipeServer.IsMessageComplete == false);
+                    // The whole message is decoded, and trailing zero bytes are trimmed from the text.
+                    cpuInfo = Encoding.UTF8.GetString(msg.ToArray()).TrimEnd(new char[] { '\0' });
                     pipeServer.Flush();
                     // Disconnecting is what lets the next WaitForConnection accept a new client.
                     pipeServer.Disconnect();

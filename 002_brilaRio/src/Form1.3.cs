@@ -560,7 +560,10 @@ namespace brilaRio
             foreach (ManagementObject item in collection) {
                 capacity = Convert.ToInt64(item["Capacity"]);
                 memSize += capacity;
+                item.Dispose();
             }
+            collection.Dispose();
+            searcher.Dispose();
             // Integer division drops any remainder. 8589934592 / 1048576 gives 8192, and a total
             // 1.5 MB above that would still show 8192 MB.
             memSize /= (1024 * 1024); // Byte --> MB

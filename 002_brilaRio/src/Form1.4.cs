@@ -45,6 +45,7 @@ namespace brilaRio
             fileDialog.Title = "Save screenshot to...";
             fileDialog.ShowDialog();
             saveFile = fileDialog.FileName;
+            fileDialog.Dispose();
             System.Threading.Thread.Sleep(1000);
             if (saveFile != "")
             {
@@ -118,11 +119,13 @@ namespace brilaRio
         /// </summary>
         private void picbxPwr_Click(object sender, EventArgs e)
         {
-            var f = new RebootForm();
-            if (f.ShowDialog() == DialogResult.OK)
-                DoExitWin(2);
-            else
-                return;
+            using (var f = new RebootForm())
+            {
+                if (f.ShowDialog() == DialogResult.OK)
+                    DoExitWin(2);
+                else
+                    return;
+            }
         }
 
         private void picbxCma_MouseEnter(object sender, EventArgs e)
@@ -449,13 +452,15 @@ namespace brilaRio
         private void labSave_MouseUp(object sender, MouseEventArgs e)
         {
             lab_save.Image = Resources.save_on;
-            var f = new RebootForm(1);
-            if (f.ShowDialog() == DialogResult.OK)
+            using (var f = new RebootForm(1))
             {
-                SaveToBIOS();
+                if (f.ShowDialog() == DialogResult.OK)
+                {
+                    SaveToBIOS();
+                }
+                else
+                    return;
             }
-            else
-                return;        
         }
 
         private void lab_Confirm_MouseDown(object sender, MouseEventArgs e)

@@ -525,12 +525,14 @@ namespace brilaRio
         }
 
         /// <summary>
-        /// iBCLK is the BCLK reading in whole MHz, e.g. 100 from "100.00 MHz".
+        /// iBCLK is the BCLK reading in whole MHz, e.g. 100 from "100.00 MHz"; 0 if it holds no number.
         /// </summary>
         public void GetBCLK()
         {
             string bclk = string.Join(null, System.Text.RegularExpressions.Regex.Split(call_sean_func((int)INFO.BCLK), "[^.\\d]"));
-            iBCLK = (int)double.Parse(bclk, CultureInfo.InvariantCulture);
+            double mhz;
+            double.TryParse(bclk, NumberStyles.Float, CultureInfo.InvariantCulture, out mhz);
+            iBCLK = (int)mhz;
         }
 
         /// <summary>

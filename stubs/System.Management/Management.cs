@@ -2,7 +2,8 @@
 // (they throw NotImplementedException). brilaRio asks WMI for one thing at every start:
 // "SELECT Capacity FROM Win32_PhysicalMemory". This assembly answers that class from
 // /proc/meminfo: one module whose Capacity is the machine's MemTotal in bytes. Other classes
-// give no objects. It is referenced instead of the framework's when not building on Windows.
+// give no objects. As the framework's, the searcher, its collection and each object are disposed
+// by their caller. It is referenced instead of the framework's when not building on Windows.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,7 @@ namespace System.Management
         public string QueryString { get; }
     }
 
-    public class ManagementObject
+    public class ManagementObject : System.ComponentModel.Component
     {
         private readonly Dictionary<string, object> properties;
 
@@ -39,7 +40,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> objects;
 
@@ -52,9 +53,17 @@ namespace System.Management
         {
             return objects.GetEnumerator();
         }
+
+        /// <summary>
+        /// Lets go of the objects; their owner disposes each.
+        /// </summary>
+        public void Dispose()
+        {
+            objects.Clear();
+        }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : System.ComponentModel.Component
     {
         private readonly ObjectQuery query;
 
