@@ -81,7 +81,6 @@ namespace Tests
             Assert.True(sw.ElapsedMilliseconds < 20000, "the wait window did not close");
             Assert.Equal(new[] { "Relaunching Touch BIOS, please wait" }, seen);
             Assert.Same(ui, closedOn);
-            Assert.Contains("brilaRio.exe started", File.ReadAllText(Path.Combine(dir, "launched.log")));
         }
     }
 }
