@@ -21,14 +21,14 @@ namespace brilaRio
         {
            // AutoScrollPosition is set with a positive offset. DoEvents runs pending messages so
            // the panel repaints while the bar is still being dragged.
-           innerPanel.AutoScrollPosition = new Point(0, customScrollbar1.Value); ;
-           ((Control)customScrollbar1).Invalidate();
+           innerPanel.AutoScrollPosition = new Point(0, customScrollbar1.Value);
+           customScrollbar1.Invalidate();
                         Application.DoEvents();
         }
         private void customScrollbar2_Scroll(object sender, EventArgs e)
         {
             innerPanel2.AutoScrollPosition = new Point(0, customScrollbar2.Value);
-            ((Control)customScrollbar2).Invalidate();
+            customScrollbar2.Invalidate();
             Application.DoEvents();
         }
         /// <summary>
@@ -122,7 +122,7 @@ namespace brilaRio
             using (var f = new RebootForm())
             {
                 if (f.ShowDialog() == DialogResult.OK)
-                    DoExitWin(2);
+                    DoExitWin(EWX_REBOOT);
                 else
                     return;
             }
@@ -264,9 +264,9 @@ namespace brilaRio
                 {
                     panel2.Visible = false;
                 }
-                if (((Control)customScrollbar1).Visible)
+                if (customScrollbar1.Visible)
                 {
-                    ((Control)customScrollbar1).Visible = false;
+                    customScrollbar1.Visible = false;
                 }
             }
         }
@@ -735,17 +735,15 @@ namespace brilaRio
             }
         }
         /// <summary>
-        /// Message 2 is WM_DESTROY, so the current slot order is written to the INI file as the
-        /// window is torn down, keeping any rearrangement made since the last Confirm. Only the Loc
+        /// On WM_DESTROY the current slot order is written to the INI file as the window is torn
+        /// down, keeping any rearrangement made since the last Confirm. Only the Loc
         /// entries are written here; numBtn is written only by lab_Confirm_Click.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
             int i;
             string str;
-            int num;
-            num = m.Msg;
-            if (num == 2)
+            if (m.Msg == WM_DESTROY)
             {
                 for (i = 0; i < Program.num_of_btn; i++)
                 {
@@ -814,7 +812,6 @@ namespace brilaRio
             tpicbx.BringToFront();
             dwnBtn = int.Parse(name);
             dwnPos = retPos(dwnLoc);
-            string.Format("dwnPos= {0},mouse down", dwnPos);
             Off_x = e.X; Off_y = e.Y;
 
         }

@@ -420,7 +420,7 @@ namespace brilaRio
                 pnl = innerPanel2;
                 bar = customScrollbar2;
             }
-            if (pnl == null || !((Control)bar).Visible)
+            if (pnl == null || !bar.Visible)
                 return false;
             int delta = (short)((long)m.WParam >> 16);
             int y = -pnl.AutoScrollPosition.Y - delta / 120 * bar.SmallChange;

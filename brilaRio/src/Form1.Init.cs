@@ -535,8 +535,7 @@ namespace brilaRio
         public string get_ml_string(int num, string defstring)
         {
             UI_XML clsUiXml = new UI_XML();
-            string returnStr = null;
-            returnStr = clsUiXml.Get_XML_Str(num, 0, BUFSIZE);
+            string returnStr = clsUiXml.Get_XML_Str(num, 0, BUFSIZE);
             if (returnStr == "")
                 return defstring;
             return returnStr;
@@ -554,12 +553,10 @@ namespace brilaRio
 
             ManagementObjectCollection collection = searcher.Get();
             long memSize = 0;
-            long capacity = 0;
             // The sum is kept in a long so totals over 4 GB do not wrap. For example, two 4 GiB
             // modules give 8589934592 bytes.
             foreach (ManagementObject item in collection) {
-                capacity = Convert.ToInt64(item["Capacity"]);
-                memSize += capacity;
+                memSize += Convert.ToInt64(item["Capacity"]);
                 item.Dispose();
             }
             collection.Dispose();
@@ -576,12 +573,12 @@ namespace brilaRio
         /// </summary>
         public void GetNumOfMemSlot()
         {
-            StringBuilder strData = new StringBuilder(256);
+            StringBuilder strData = new StringBuilder(BUFSIZE);
             // The same builder is passed to both calls, so the second count is read from the same
             // buffer after the second call.
-            Program.pfSPDFunc(1, 0, strData, new IntPtr(0));
+            Program.pfSPDFunc((uint)SPDINFO.DD_GET_DIMMNUM, 0, strData, IntPtr.Zero);
             numDIMM = int.Parse(strData.ToString());
-            Program.pfSPDFunc(57, 0, strData, new IntPtr(0));
+            Program.pfSPDFunc((uint)SPDINFO.DD_GET_SLOTNUM, 0, strData, IntPtr.Zero);
             numMemSlot = int.Parse(strData.ToString());              
         }
         /// <summary>
@@ -639,7 +636,6 @@ namespace brilaRio
             pnt.Y += 102;
             switch (iBtnNum) {
                 case 0:
-                    pnt.X = pnt.X;
                     lab_Ovrclk.Location = pnt;
                     lab_Ovrclk.Text = GetMultiLangString("overclock");
                     lab_Ovrclk.Visible = true;
@@ -717,8 +713,8 @@ namespace brilaRio
             // arrays are then sized from those counts and the same call is repeated to fill them,
             // so the two calls must stay in this order with the same counters.
             Program.pfGetAllData(ref fl, null, ref il, null);
-            aryFmt = new FRAMETABLE[(int)fl];
-            aryItm = new ITEMTABLE[(int)il];
+            aryFmt = new FRAMETABLE[fl];
+            aryItm = new ITEMTABLE[il];
             Program.pfGetAllData(ref fl, aryFmt, ref il, aryItm);
             
             // Both lookups read aryItm, so they must run only after the second pfGetAllData call
@@ -728,7 +724,7 @@ namespace brilaRio
             
             // A missing numBtn key reads as -1, and the method then returns with no icon buttons
             // on panel0. The item data above is still loaded in that case.
-            Program.num_of_btn = (int)Program.GetPrivateProfileInt("Panel_0", "numBtn", -1, Program.inifile);
+            Program.num_of_btn = Program.GetPrivateProfileInt("Panel_0", "numBtn", -1, Program.inifile);
             if (Program.num_of_btn == -1) {
                 return;
             }
@@ -740,7 +736,7 @@ namespace brilaRio
             // Loc value must be between 0 and 8 to index LstPicbx.
             for (int i = 0; i < Program.num_of_btn; i++) {
                 string key = string.Format("Loc{0}", i);
-                int loc = (int)Program.GetPrivateProfileInt("Panel_0", key, -1, Program.inifile);               
+                int loc = Program.GetPrivateProfileInt("Panel_0", key, -1, Program.inifile);               
                 PictureBox picbx = LstPicbx[loc];
                 // This renames the box from the "p0picbx{n}" name given in Init_p0Picbx, so only
                 // placed buttons carry a "mainBtn" name, and the name keeps the button number

@@ -51,7 +51,7 @@ namespace brilaRio
 
             Program.inifile = Program.CurrentPath;
             Program.inifile += "brilario.ini";
-            Program.strDefLang = GetLanguage((int)Program.LangId);
+            Program.strDefLang = GetLanguage(Program.LangId);
             Program.GetPrivateProfileString("LangID", "ID", "default", sb, 64, Program.inifile);
             Program.strLangSetting = sb.ToString();
             // A value of "default" means follow the UI culture.
@@ -383,8 +383,7 @@ namespace brilaRio
             Program.pfGBFunc((uint)MEMINFO.DD_MEMVER_GET, 0, tmpbf, IntPtr.Zero);
             Program.pfGBFunc((uint)MEMINFO.DD_GETCORENUM, 0, tmpbf, IntPtr.Zero);
 
-            string cNum = tmpbf.ToString();
-            numCore = Int32.Parse(cNum);
+            numCore = Int32.Parse(tmpbf.ToString());
             Program.pfSPDFunc((uint)SPDINFO.DD_GET_SPDVER, 0, tmpbf, IntPtr.Zero); 
             GetTotalMemSize();
             Init_p0Picbx();

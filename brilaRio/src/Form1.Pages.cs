@@ -290,7 +290,7 @@ namespace brilaRio
             if (itm.Desc.ToLower() == "dimm slot(mb)")
             {
                 // One size per slot, e.g. "4096 / 0 / 4096 / 0".
-                StringBuilder strData = new StringBuilder(256);
+                StringBuilder strData = new StringBuilder(BUFSIZE);
                 List<string> sizes = new List<string>();
                 for (uint slot = 0; slot < numMemSlot; slot++)
                 {
@@ -414,8 +414,8 @@ namespace brilaRio
         private void ReloadTables()
         {
             Program.pfGetAllData(ref fl, null, ref il, null);
-            aryFmt = new FRAMETABLE[(int)fl];
-            aryItm = new ITEMTABLE[(int)il];
+            aryFmt = new FRAMETABLE[fl];
+            aryItm = new ITEMTABLE[il];
             Program.pfGetAllData(ref fl, aryFmt, ref il, aryItm);
             LstChgItm.Clear();
             GetCpuClkRatio();
@@ -443,14 +443,14 @@ namespace brilaRio
                 customScrollbar1.LargeChange = view;
                 customScrollbar1.SmallChange = ROW_HEIGHT;
                 customScrollbar1.Value = -innerPanel.AutoScrollPosition.Y;
-                ((Control)customScrollbar1).Visible = true;
+                customScrollbar1.Visible = true;
                 customScrollbar1.BringToFront();
             }
             else
             {
                 outerPanel1.Width = org_width;
                 innerPanel.Width = org_width;
-                ((Control)customScrollbar1).Visible = false;
+                customScrollbar1.Visible = false;
             }
             innerPanel.Height = view;
         }

@@ -129,7 +129,7 @@ namespace brilaRio
     /// <summary>
     /// Functions of pfSPDFunc; DD_GET_DIMMSIZE takes the slot.
     /// </summary>
-    enum SPDINFO : uint { DD_GET_SPDVER = 0, DD_GET_DIMMSIZE = 2 }
+    enum SPDINFO : uint { DD_GET_SPDVER = 0, DD_GET_DIMMNUM = 1, DD_GET_DIMMSIZE = 2, DD_GET_SLOTNUM = 57 }
 
     public enum USER_TYPE { SYS = 0 }
 }
