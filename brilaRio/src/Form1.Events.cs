@@ -758,15 +758,15 @@ namespace brilaRio
         /// index, or -1 if the point is over no slot. The bounds are strict, so edge pixels miss. A
         /// slot at screen (100,200) takes X 101-196 and Y 201-295.
         /// </summary>
-        public int retPos(Point mp6)
+        public int retPos(Point mp)
         {
             for (int i = 0; i < Program.num_of_btn; i++)
             {
                 // aryPnt holds panel0 client coordinates, so each slot is moved to screen space to
                 // match the point passed in.
                 Point picPoint = panel0.PointToScreen(aryPnt[i]);
-                if (mp6.X > picPoint.X && mp6.X < (picPoint.X + 97) &&
-                    mp6.Y > picPoint.Y && mp6.Y < (picPoint.Y + 96))
+                if (mp.X > picPoint.X && mp.X < (picPoint.X + 97) &&
+                    mp.Y > picPoint.Y && mp.Y < (picPoint.Y + 96))
                 {
                     return i;
                 }               

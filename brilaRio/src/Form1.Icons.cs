@@ -90,12 +90,12 @@ namespace brilaRio
         }
 
         /// <summary>
-        /// The icon in slot moveform takes slot moveto; the icons in between shift one slot
-        /// towards moveform. aryLocBtn keeps the new order.
+        /// The icon in slot movefrom takes slot moveto; the icons in between shift one slot
+        /// towards movefrom. aryLocBtn keeps the new order.
         /// </summary>
         private void MoveSlot(int from, int to)
         {
-            moveform = from;
+            movefrom = from;
             moveto = to;
             int btn = aryLocBtn[from];
             bLeftShft = from < to;

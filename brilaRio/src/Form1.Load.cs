@@ -209,12 +209,12 @@ namespace brilaRio
 
             // Splitting on every character that is not a digit or '.' and joining the pieces keeps
             // only the number, e.g. "1600 MHz" becomes "1600", read with '.' as the decimal point
-            // whatever the culture; aa stays 0 if nothing numeric remains.
-            string ss = string.Join(null, Regex.Split(DefRtlDramF, "[^.\\d]"));
-            double aa = 0;
-            double.TryParse(ss, NumberStyles.Float, CultureInfo.InvariantCulture, out aa);
+            // whatever the culture; mhz stays 0 if nothing numeric remains.
+            string dramF = string.Join(null, Regex.Split(DefRtlDramF, "[^.\\d]"));
+            double mhz = 0;
+            double.TryParse(dramF, NumberStyles.Float, CultureInfo.InvariantCulture, out mhz);
             // With a reading of 1600 and an iBCLK of 100, memMultipler is 16.
-            memMultipler = aa / iBCLK;
+            memMultipler = mhz / iBCLK;
 
             val_TotMemSize.TextAlign = ContentAlignment.MiddleLeft;
             val_TotMemSize.ForeColor = Color.GhostWhite;

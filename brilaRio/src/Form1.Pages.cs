@@ -154,7 +154,7 @@ namespace brilaRio
         private void DrawFrame(ushort frameId, int num)
         {
             PageNum = num;
-            idx0 = frameId;
+            curFrameId = frameId;
             innerPanel.SuspendLayout();
             foreach (Control c in ToList(innerPanel.Controls))
             {
@@ -332,7 +332,7 @@ namespace brilaRio
                     enable_t1(false);
                     enable_t2(false);
                     enable_t6(false);
-                    LstNode.Add((ushort)idx0);
+                    LstNode.Add((ushort)curFrameId);
                     OpenPage(aryFmt[f].PageNum);
                     Enable_Bookmark(true);
                     return;

@@ -151,7 +151,7 @@ namespace brilaRio
 		#endregion first page variable
 
 		#region Frame variable
-		int idx0;
+		int curFrameId;
 		#endregion variable
 
 		#region for node element
@@ -165,7 +165,7 @@ namespace brilaRio
 		private int dwnPos;
 		private int upPos;
 		private int scount;
-		private int moveform;
+		private int movefrom;
 		private int moveto;
 		/// <summary>
 		/// -1 lies outside any zero-based index, so it marks "none yet".

@@ -63,28 +63,28 @@ namespace brilaRio
 
         private void btn_OK_Click(object sender, EventArgs e)
         {
-            bool flag = false;
-            int num = 0;
-            while (num < this.chklstbx_Lang.Items.Count)
+            bool bChecked = false;
+            int idx = 0;
+            while (idx < this.chklstbx_Lang.Items.Count)
             {
-                if (this.chklstbx_Lang.GetItemChecked(num))
+                if (this.chklstbx_Lang.GetItemChecked(idx))
                 {
-                    flag = true;
+                    bChecked = true;
                     break;
                 }
-                num++;
+                idx++;
             }
-            if (flag)
+            if (bChecked)
             {
                 // Picking the current language closes with Cancel, so no restart prompt and no
                 // write.
-                if (aryLang1[num].language != Program.strLangSetting)
+                if (aryLang1[idx].language != Program.strLangSetting)
                 {
                     DialogResult dialogResult = MessageBox.Show("Change the language setting  need to re-start program,\ndo you want to continue ?", "Information", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
                     if (dialogResult == DialogResult.OK)
                     {
                         // This stores the three-letter code, not the numeric langid.
-                        Program.WritePrivateProfileString("LangID", "ID", aryLang1[num].language, Program.inifile);
+                        Program.WritePrivateProfileString("LangID", "ID", aryLang1[idx].language, Program.inifile);
                         base.DialogResult = DialogResult.OK;
                         return;
                     }
