@@ -211,7 +211,7 @@ namespace brilaRio
             // only the number, e.g. "1600 MHz" becomes "1600", read with '.' as the decimal point
             // whatever the culture; mhz stays 0 if nothing numeric remains.
             string dramF = string.Join(null, Regex.Split(DefRtlDramF, "[^.\\d]"));
-            double mhz = 0;
+            double mhz;
             double.TryParse(dramF, NumberStyles.Float, CultureInfo.InvariantCulture, out mhz);
             // With a reading of 1600 and an iBCLK of 100, memMultipler is 16.
             memMultipler = mhz / iBCLK;
